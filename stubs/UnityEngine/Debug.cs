@@ -1,0 +1,12 @@
+// Stands in for the Unity engine: the log, printed.
+using System;
+
+namespace UnityEngine;
+
+public static class Debug
+{
+  public static void Log(object message)
+  {
+    Console.WriteLine(message);
+  }
+}
