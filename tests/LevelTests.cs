@@ -167,6 +167,7 @@ public class LevelTests
     GameManager first = Object.FindObjectOfType<GameManager>();
     Do("press CloseStory", "wait 3", "press Pause", "press Retry");
     Assert.True(Shown("Loading"));
+    Assert.Equal(1, Time.timeScale);
     Do("wait 1");
     Assert.NotSame(first, Object.FindObjectOfType<GameManager>());
     Assert.Equal("300", Text("Fuel"));
