@@ -49,19 +49,24 @@ public class MenuTests
     Begin();
     Do("press Arrow");
     Assert.Equal(1, PlayerPrefs.GetInt("Control"));
-    Assert.Equal(new[] { "steering-off", "arrows-on", "tilt-off" }, new[] { Look("Steering"), Look("Arrow"), Look("Tilt") });
+    Assert.Equal(new[] { "steering-off", "arrows-on", "tilt-off" }, Controls());
     Do("press Tilt");
     Assert.Equal(2, PlayerPrefs.GetInt("Control"));
-    Assert.Equal(new[] { "steering-off", "arrows-off", "tilt-on" }, new[] { Look("Steering"), Look("Arrow"), Look("Tilt") });
+    Assert.Equal(new[] { "steering-off", "arrows-off", "tilt-on" }, Controls());
     Do("press Steering");
     Assert.Equal(0, PlayerPrefs.GetInt("Control"));
-    Assert.Equal(new[] { "steering-on", "arrows-off", "tilt-off" }, new[] { Look("Steering"), Look("Arrow"), Look("Tilt") });
+    Assert.Equal(new[] { "steering-on", "arrows-off", "tilt-off" }, Controls());
     Level(1);
     Do("press Tilt");
     Assert.Equal(2, PlayerPrefs.GetInt("Control"));
-    Assert.Equal(new[] { "steering-off", "arrows-off", "tilt-on" }, new[] { Look("Steering"), Look("Arrow"), Look("Tilt") });
+    Assert.Equal(new[] { "steering-off", "arrows-off", "tilt-on" }, Controls());
     Do("press Arrow", "press Steering");
-    Assert.Equal(new[] { "steering-on", "arrows-off", "tilt-off" }, new[] { Look("Steering"), Look("Arrow"), Look("Tilt") });
+    Assert.Equal(new[] { "steering-on", "arrows-off", "tilt-off" }, Controls());
+  }
+
+  static string[] Controls()
+  {
+    return new[] { Look("Steering"), Look("Arrow"), Look("Tilt") };
   }
 
   [Fact]
