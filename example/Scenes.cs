@@ -31,8 +31,8 @@ public class Scenes
     GameObject[] sound = SoundButtons(menu.SoundOff, menu.SoundOn);
     menu.SoundOnBtn = sound[0];
     menu.SoundOffBtn = sound[1];
-    menu.controlImage = Controls(menu.SteeringBtn, menu.ArrowBtn, menu.TiltBtn);
     menu.controlSprite = ControlSprites();
+    menu.controlImage = Controls(menu.SteeringBtn, menu.ArrowBtn, menu.TiltBtn, menu.controlSprite);
     menu.MoreCash = Make("MoreCash", null, false, "Shown");
     MakeButton("FreeCoin", menu.MoreCash, menu.FreeCoin);
     menu.MoreCash1 = Make("MoreCash1", null, false, "Shown");
@@ -84,8 +84,8 @@ public class Scenes
     GameObject[] sound = SoundButtons(game.SoundOff, game.SoundOn);
     game.SoundOnBtn = sound[0];
     game.SoundOffBtn = sound[1];
-    game.controlImage = Controls(game.SteeringBtn, game.ArrowBtn, game.TiltBtn);
     game.controlSprite = ControlSprites();
+    game.controlImage = Controls(game.SteeringBtn, game.ArrowBtn, game.TiltBtn, game.controlSprite);
 
     LevelManager levels = Make("LevelManager").AddComponent<LevelManager>();
     Toggle attach = Make("Attach").AddComponent<Toggle>();
@@ -96,9 +96,10 @@ public class Scenes
     machine.transform.position = new Vector3(0, 0, -20);
     GameObject field = Make("Field");
     field.transform.position = new Vector3(0, 0, 20);
+    string kind = new[] { "Plowing", "seeds", "watering", "wheat" }[step];
     for (int i = 1; i <= 40; i++)
     {
-      Tile(field, new[] { "Plowing", "seeds", "watering", "wheat" }[step], i);
+      Tile(field, kind, i);
     }
     MissionAI mission = Make("MissionAI").AddComponent<MissionAI>();
     mission.mission = (Mission)step;
@@ -144,9 +145,8 @@ public class Scenes
   /// <summary>
   /// The three control buttons' own images, each showing its unchosen look until Start picks one.
   /// </summary>
-  static Image[] Controls(Action steering, Action arrow, Action tilt)
+  static Image[] Controls(Action steering, Action arrow, Action tilt, Sprite[] looks)
   {
-    Sprite[] looks = ControlSprites();
     return new[] { MakeButton("Steering", null, steering), MakeButton("Arrow", null, arrow), MakeButton("Tilt", null, tilt) }
       .Select((button, i) => { Image image = button.gameObject.AddComponent<Image>(); image.sprite = looks[i + 3]; return image; }).ToArray();
   }

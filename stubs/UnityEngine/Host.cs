@@ -53,10 +53,8 @@ public static class Host
     }
     foreach (var (owner, routine) in routines)
     {
-      if (!owner)
-      {
-        MonoBehaviour.running.Remove((owner, routine));
-      } else if (!(routine.Current is WaitForSeconds wait && (wait.left -= Time.deltaTime) > 0) && !routine.MoveNext())
+      // A routine ends with its object or its last step; a wait holds it until its scaled time is up.
+      if (!owner || !(routine.Current is WaitForSeconds wait && (wait.left -= Time.deltaTime) > 0) && !routine.MoveNext())
       {
         MonoBehaviour.running.Remove((owner, routine));
       }
