@@ -148,8 +148,11 @@ public class GameManager : MonoBehaviour {
     void lateStart()
     {
         // Freezes the game half a second in, behind the story panel, until CloseStory sets the
-        // time scale back to 1.
-        Time.timeScale = 0.0f;
+        // time scale back to 1. A story already closed leaves the game running.
+        if (pnStory.activeSelf)
+        {
+            Time.timeScale = 0.0f;
+        }
 
     }
 
@@ -200,8 +203,8 @@ public class GameManager : MonoBehaviour {
         if (lvlchk.isLevelCompleted)
         {
             // Update polls every frame. LevelComplete sets levelOver and the flag is cleared, so
-            // the reward and advert happen once.
-            if (!levelOver)
+            // the reward and advert happen once. After game over the level cannot complete.
+            if (!levelOver && !isOver)
             {
                 LevelComplete();
                 lvlchk.GetComponent<AttachedDttached>().isLevelCompleted = false;
@@ -337,7 +340,7 @@ public class GameManager : MonoBehaviour {
     public void CloseStory()
     {
         Time.timeScale = 1.0f;
-        AudioListener.pause = false;
+        AudioListener.pause = PlayerPrefs.GetInt("Sound") != 0;
         pnStory.SetActive(false); 
     }
 

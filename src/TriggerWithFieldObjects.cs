@@ -58,10 +58,10 @@ public class TriggerWithFieldObjects : MonoBehaviour
         // this call.
         Destroy(other.gameObject);
         remainSands--;
-        // With 40 sand tiles, this fires after the 35th contact. Because the test is <= 5, every
-        // later contact runs it again and starts another WaitPlease. A field with 5 or fewer tiles
-        // fires on the first contact.
-        if (remainSands <= 5)
+        // With 40 sand tiles, this fires after the 35th contact, once: the flag it sets keeps later
+        // contacts out until the machine is detached. A field with 5 or fewer tiles fires on the
+        // first contact.
+        if (remainSands <= 5 && !levelChkd.GetComponent<AttachedDttached>().chkDttached)
         {
           other.gameObject.GetComponent<Renderer>().material = missionAI.cropedMat;
           target.gameObject.GetComponent<LookAtTarget>().target = missionAI.targetMachine.transform;
@@ -78,7 +78,7 @@ public class TriggerWithFieldObjects : MonoBehaviour
         // Turning off the collider stops the same tile from counting twice.
         other.gameObject.GetComponent<BoxCollider>().enabled = false;
         remainPlow--;
-        if (remainPlow <= 5)
+        if (remainPlow <= 5 && !levelChkd.GetComponent<AttachedDttached>().chkDttached)
         {
           target.gameObject.GetComponent<LookAtTarget>().target = missionAI.targetMachine.transform;
           LevelManager.Instance.behind.GetComponent<AttachedDttached>().chkDttached = true;
@@ -93,7 +93,7 @@ public class TriggerWithFieldObjects : MonoBehaviour
         other.gameObject.GetComponent<Renderer>().material = missionAI.cropedMat;
         other.gameObject.GetComponent<BoxCollider>().enabled = false;
         remainSeed--;
-        if (remainSeed <= 5)
+        if (remainSeed <= 5 && !levelChkd.GetComponent<AttachedDttached>().chkDttached)
         {
           target.gameObject.GetComponent<LookAtTarget>().target = missionAI.targetMachine.transform;
           LevelManager.Instance.behind.GetComponent<AttachedDttached>().chkDttached = true;
@@ -110,7 +110,7 @@ public class TriggerWithFieldObjects : MonoBehaviour
         other.gameObject.GetComponent<Renderer>().material = missionAI.cropedMat;
         other.gameObject.GetComponent<BoxCollider>().enabled = false;
         remainWater--;
-        if (remainWater <= 5)
+        if (remainWater <= 5 && !levelChkd.GetComponent<AttachedDttached>().chkDttached)
         {
           target.gameObject.GetComponent<LookAtTarget>().target = missionAI.targetMachine.transform;
           LevelManager.Instance.behind.GetComponent<AttachedDttached>().chkDttached = true;
@@ -124,7 +124,7 @@ public class TriggerWithFieldObjects : MonoBehaviour
       if (other.gameObject.tag == "wheat")
       {
         remainWheat--;
-        if (remainWheat <= 5)
+        if (remainWheat <= 5 && !levelChkd.GetComponent<AttachedDttached>().chkDttached)
         {
           target.gameObject.GetComponent<LookAtTarget>().target = missionAI.targetMachine.transform;
           LevelManager.Instance.behind.GetComponent<AttachedDttached>().chkDttached = true;

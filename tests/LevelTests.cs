@@ -16,6 +16,9 @@ public class LevelTests
     Do("press CloseStory");
     Assert.Equal(1, Time.timeScale);
     Assert.False(Shown("Story"));
+    Begin();
+    Do("press Play", "press Level1", "wait 0.1", "press CloseStory", "wait 1");
+    Assert.Equal(1, Time.timeScale);
   }
 
   [Fact]
@@ -28,6 +31,9 @@ public class LevelTests
     Do("wait 310");
     Assert.True(Shown("GameOver"));
     Assert.Equal("0", Text("Fuel"));
+    Do("toggle Attach on", "touch Plowing 35", "toggle Attach off", "wait 0.1");
+    Assert.False(Shown("LevelComplete"));
+    Assert.Equal(0, Preferences.Instance.Coins);
     Assert.Equal(ads + 1, FacebookAdManager.Instance.interstitials);
   }
 

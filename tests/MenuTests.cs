@@ -36,7 +36,7 @@ public class MenuTests
     Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
     Assert.False(AudioListener.pause);
     Level(1);
-    Do("press SoundOnBtn");
+    Do("press SoundOnBtn", "press CloseStory");
     Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
     Assert.True(AudioListener.pause);
     Do("press SoundOffBtn");
