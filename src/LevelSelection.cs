@@ -14,7 +14,6 @@ public class LevelSelection : MonoBehaviour
   public Image Loadingstatus;
   private void Start()
   {
-    int score = Preferences.Instance.Score;
     for (int i = 0; i < selectionButtons.Count; i++)
     {
       // Buttons with an index below LevelUnlock are playable. The default LevelUnlock of 1 opens
