@@ -207,7 +207,7 @@ public class GameManager : MonoBehaviour {
             if (!levelOver && !isOver)
             {
                 LevelComplete();
-                lvlchk.GetComponent<AttachedDttached>().isLevelCompleted = false;
+                lvlchk.isLevelCompleted = false;
                 FacebookAdManager.Instance.ShowInterstitial();
 
             }
