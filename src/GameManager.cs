@@ -309,13 +309,9 @@ public class GameManager : MonoBehaviour {
         pnLevelComplete.SetActive(true);
         // Only the highest unlocked level unlocks a new one, so replaying earlier levels never
         // does. Unlocking stops at 24.
-        if (Preferences.Instance.Level == levelUnlock)
+        if (Preferences.Instance.Level == levelUnlock && Preferences.Instance.Level<24)
         {
-            if (Preferences.Instance.Level == levelUnlock && Preferences.Instance.Level<24)
-            {
-                Preferences.Instance.LevelUnlock++;
-            }
-
+            Preferences.Instance.LevelUnlock++;
         }
 
         
