@@ -35,7 +35,7 @@ public class GameManager : MonoBehaviour {
 
    
     public Text txtTimer;
-    bool isOver;
+    bool isGameOver;
 
     public GameObject pnLevelComplete;
     public GameObject pnGameOver;
@@ -181,9 +181,9 @@ public class GameManager : MonoBehaviour {
 
                 // The timer keeps firing after fuel hits zero, so this flag keeps the game-over
                 // panel and the advert to a single showing.
-                if (!isOver) {
+                if (!isGameOver) {
                     GameOver();
-                    isOver = true;
+                    isGameOver = true;
                     txtTimer.text = fuelValue.ToString();
                     FacebookAdManager.Instance.ShowInterstitial();
                 }
@@ -204,7 +204,7 @@ public class GameManager : MonoBehaviour {
         {
             // Update polls every frame. LevelComplete sets levelOver and the flag is cleared, so
             // the reward and advert happen once. After game over the level cannot complete.
-            if (!levelOver && !isOver)
+            if (!levelOver && !isGameOver)
             {
                 LevelComplete();
                 lvlchk.isLevelCompleted = false;
