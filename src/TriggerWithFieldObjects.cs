@@ -69,7 +69,7 @@ public class TriggerWithFieldObjects : MonoBehaviour
           LevelManager.Instance.front.GetComponent<AttachedDttached>().chkDttached = true;
           LevelManager.Instance.behind.GetComponent<AttachedDttached>().fieldComplete.SetActive(true);
           LevelManager.Instance.front.GetComponent<AttachedDttached>().fieldComplete.SetActive(true);
-          StartCoroutine(WaitPlease());
+          StartCoroutine(HideFieldCompleteLater());
         }
       }
       if (other.gameObject.tag == "Plowing")
@@ -85,7 +85,7 @@ public class TriggerWithFieldObjects : MonoBehaviour
           LevelManager.Instance.front.GetComponent<AttachedDttached>().chkDttached = true;
           LevelManager.Instance.behind.GetComponent<AttachedDttached>().fieldComplete.SetActive(true);
           LevelManager.Instance.front.GetComponent<AttachedDttached>().fieldComplete.SetActive(true);
-          StartCoroutine(WaitPlease());
+          StartCoroutine(HideFieldCompleteLater());
         }
       }
       if (other.gameObject.tag == "seeds")
@@ -100,7 +100,7 @@ public class TriggerWithFieldObjects : MonoBehaviour
           LevelManager.Instance.front.GetComponent<AttachedDttached>().chkDttached = true;
           LevelManager.Instance.behind.GetComponent<AttachedDttached>().fieldComplete.SetActive(true);
           LevelManager.Instance.front.GetComponent<AttachedDttached>().fieldComplete.SetActive(true);
-          StartCoroutine(WaitPlease());
+          StartCoroutine(HideFieldCompleteLater());
         }
       }
       if (other.gameObject.tag == "watering")
@@ -117,7 +117,7 @@ public class TriggerWithFieldObjects : MonoBehaviour
           LevelManager.Instance.front.GetComponent<AttachedDttached>().chkDttached = true;
           LevelManager.Instance.behind.GetComponent<AttachedDttached>().fieldComplete.SetActive(true);
           LevelManager.Instance.front.GetComponent<AttachedDttached>().fieldComplete.SetActive(true);
-          StartCoroutine(WaitPlease());
+          StartCoroutine(HideFieldCompleteLater());
         }
       }
       // Wheat keeps its collider and is destroyed after the check instead.
@@ -131,13 +131,13 @@ public class TriggerWithFieldObjects : MonoBehaviour
           LevelManager.Instance.front.GetComponent<AttachedDttached>().chkDttached = true;
           LevelManager.Instance.behind.GetComponent<AttachedDttached>().fieldComplete.SetActive(true);
           LevelManager.Instance.front.GetComponent<AttachedDttached>().fieldComplete.SetActive(true);
-          StartCoroutine(WaitPlease());
+          StartCoroutine(HideFieldCompleteLater());
         }
         Destroy(other.gameObject);
       }
     }
   }
-  IEnumerator WaitPlease()
+  IEnumerator HideFieldCompleteLater()
   {
     // WaitForSeconds runs on scaled time, so a timeScale of 0 holds the banner up. Only
     // levelChkd's banner is hidden.
